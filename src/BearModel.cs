@@ -1,0 +1,64 @@
+using UnityEngine;
+
+/// <summary>
+/// A lazily created single instance held in a static field, so its values persist across scene
+/// loads for the whole run.
+/// </summary>
+public class BearModel
+{
+
+    private int _numberOfAnimalsToKill;
+
+    private static BearModel _instance;
+
+    private string _killPosition;
+
+    private BearModel()
+    {
+
+    }
+
+    /// <summary>
+    /// Creates the instance on first access and returns the same one afterwards.
+    /// </summary>
+    public static BearModel Instance
+    {
+        get
+        {
+            if (_instance == null)
+            {
+                _instance = new BearModel();
+                return _instance;
+            }
+            else
+            {
+                return _instance;
+            }
+        }
+    }
+
+    public string KillPosition
+    {
+        set
+        {
+            _killPosition = value;
+        }
+        get
+        {
+            return _killPosition;
+        }
+    }
+
+    public int NumberOfAnimalsToKill
+    {
+        set
+        {
+            _numberOfAnimalsToKill = value;
+        }
+        get
+        {
+            return _numberOfAnimalsToKill;
+        }
+    }
+
+}
