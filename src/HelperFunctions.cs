@@ -54,5 +54,6 @@ public class HelperFunctions
 
     public void ShowInterstitialAds(GameObject adsGo)
     {
+        adsGo.GetComponent<AdsController>().ShowInterstitialAd();
     }
 }

@@ -145,36 +145,42 @@ public class LevelController : MonoBehaviour {
 		case "Lion":
 			if(CheckValidKill(_levelModel.TargetLions, _levelModel.CurrentKilledLions)) {
 				_levelModel.CurrentKilledAnimals+=1;
+				_levelModel.CurrentKilledLions+=1;
 				CheckLevelStatus();
 			}
 			break;
 		case "Wolf":
 			if(CheckValidKill(_levelModel.TargetWolfs, _levelModel.CurrentKilledWolfs)) {
 				_levelModel.CurrentKilledAnimals+=1;
+				_levelModel.CurrentKilledWolfs+=1;
 				CheckLevelStatus();
 			}
 			break;
 		case "Bear":
 			if(CheckValidKill(_levelModel.TargetBears, _levelModel.CurrentKilledBears)) {
 				_levelModel.CurrentKilledAnimals+=1;
+				_levelModel.CurrentKilledBears+=1;
 				CheckLevelStatus();
 			}
 			break;
 		case "Zebra":
 			if(CheckValidKill(_levelModel.TargetZebras, _levelModel.CurrentKilledZebras)) {
 				_levelModel.CurrentKilledAnimals+=1;
+				_levelModel.CurrentKilledZebras+=1;
 				CheckLevelStatus();
 			}
 			break;
 		case "Goat":
 			if(CheckValidKill(_levelModel.TargetGoats, _levelModel.CurrentKilledGoats)) {
 				_levelModel.CurrentKilledAnimals+=1;
+				_levelModel.CurrentKilledGoats+=1;
 				CheckLevelStatus();
 			}
 			break;
 		case "Stag":
 			if(CheckValidKill(_levelModel.TargetStags, _levelModel.CurrentKilledStags)) {
 				_levelModel.CurrentKilledAnimals+=1;
+				_levelModel.CurrentKilledStags+=1;
 				CheckLevelStatus();
 			}
 			break;

@@ -323,6 +323,8 @@ public class LoadXMLDataNew : MonoBehaviour
 
     private void LevelData()
     {
+        // The level model is static, so the values of a level played before are cleared first.
+        _levelController.ResetValues();
         // Sets the description and time before any targets. The time is 0 when the XML omits
         // LevelTime.
         _levelController.SetLevelValues(this.XmlData.GameData.Maps[MapNo - 1].level[ActualLevel - 1].Description, this.ByteToInt(this.XmlData.GameData.Maps[MapNo - 1].level[ActualLevel - 1].LevelTime));
