@@ -46,7 +46,7 @@ public class BearController : MonoBehaviour {
 	void InstantiateFleeingAnimals (int animalsCount, string killPostion) {
 		int loopCount = 0;			
 		while(loopCount < animalsCount) {					
-			int index = Random.Range(0, SpawnPoints.Length-1);
+			int index = Random.Range(0, SpawnPoints.Length);
 			GameObject animal = Instantiate(Resources.Load<GameObject>("FleeingZebra"), SpawnPoints[index].transform.position, Quaternion.identity) as GameObject;
 			AIBehavior.PatrolState patrolState = animal.GetComponent<AIBehavior.AIBehaviors>().GetState<AIBehavior.PatrolState>();
 			// Every animal patrols the one object tagged Waypoints; if no such object exists,
@@ -59,7 +59,7 @@ public class BearController : MonoBehaviour {
 	void InstantiateNormalAnimals (int animalsCount, string killPostion) {
 		int loopCount = 0;		
 		while(loopCount < animalsCount) {
-			int index = Random.Range(0, SpawnPoints.Length-1);			
+			int index = Random.Range(0, SpawnPoints.Length);			
 			GameObject animal = Instantiate (Resources.Load<GameObject>("NormalBear"), SpawnPoints[index].transform.position, Quaternion.identity) as GameObject;
 			AnimalDeathNotifier animalDeathNotifier = animal.GetComponent<AnimalDeathNotifier>();
 			// Only the normal loop sets the kill organ.

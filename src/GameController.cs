@@ -25,6 +25,7 @@ public class GameController : MonoBehaviour {
     private EnemyDeathController _enemyDeathController;    
     private int _timer;
     private int _timeLeft;
+    private bool _timeOver;
     public GUIController _guiController;
 	
 	/// <summary>
@@ -50,7 +51,7 @@ public class GameController : MonoBehaviour {
 	}
 	/* Set the player on one of the spawn points. */
 	void SetPlayerPosition () {
-		int index = UnityEngine.Random.Range (0, PlayerSpawnPoints.Length - 1);
+		int index = UnityEngine.Random.Range (0, PlayerSpawnPoints.Length);
 		Player.transform.position = PlayerSpawnPoints [index].transform.position;
 	}
 	// Update is called once per frame
@@ -68,8 +69,10 @@ public class GameController : MonoBehaviour {
         {	
 			_guiController.SetModeLabel(TimeFormatter(_timeLeft));			
         }
-        else
+        else if (!_timeOver)
         {
+            // Once only: Update keeps running after the level ends, and ResetValues sets the time to 0.
+            _timeOver = true;
             TimeOver(); // end level
         }
 	}

@@ -46,7 +46,7 @@ public class GoatController : MonoBehaviour {
 	void InstantiateFleeingAnimals (int animalsCount, string killPostion) {
 		int loopCount = 0;			
 		while(loopCount < animalsCount) {					
-			int index = Random.Range(0, SpawnPoints.Length-1);
+			int index = Random.Range(0, SpawnPoints.Length);
             GameObject animal = Instantiate(Resources.Load<GameObject>("FleeingGoat"), SpawnPoints[index].transform.position, Quaternion.identity) as GameObject;
             PatrolState patrolState = animal.GetComponent<AIBehaviors>().GetState<PatrolState>();
             // All goats share the single object tagged Waypoints; a scene without one makes this
@@ -59,7 +59,7 @@ public class GoatController : MonoBehaviour {
 	void InstantiateNormalAnimals (int animalsCount, string killPostion) {
 		int loopCount = 0;		
 		while(loopCount < animalsCount) {
-			int index = Random.Range(0, SpawnPoints.Length-1);			
+			int index = Random.Range(0, SpawnPoints.Length);			
 			GameObject animal = Instantiate (Resources.Load<GameObject>("NormalGoat"), SpawnPoints[index].transform.position, Quaternion.identity) as GameObject;
 			AnimalDeathNotifier animalDeathNotifier = animal.GetComponent<AnimalDeathNotifier>();
 			// Only the normal loop sets the kill organ.

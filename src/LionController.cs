@@ -46,7 +46,7 @@ public class LionController : MonoBehaviour {
 	void InstantiateFleeingAnimals (int animalsCount, string killPostion) {
 		int loopCount = 0;			
 		while(loopCount < animalsCount) {					
-			int index = Random.Range(0, SpawnPoints.Length-1);
+			int index = Random.Range(0, SpawnPoints.Length);
 			GameObject animal = Instantiate(Resources.Load<GameObject>("FleeingZebra"), SpawnPoints[index].transform.position, Quaternion.identity) as GameObject;
 			AIBehavior.PatrolState patrolState = animal.GetComponent<AIBehavior.AIBehaviors>().GetState<AIBehavior.PatrolState>();
 			// All spawned animals share the single object tagged Waypoints; a scene without one
@@ -59,7 +59,7 @@ public class LionController : MonoBehaviour {
 	void InstantiateNormalAnimals (int animalsCount, string killPostion) {
 		int loopCount = 0;		
 		while(loopCount < animalsCount) {
-			int index = Random.Range(0, SpawnPoints.Length-1);			
+			int index = Random.Range(0, SpawnPoints.Length);			
 			GameObject animal = Instantiate (Resources.Load<GameObject>("NormalLion"), SpawnPoints[index].transform.position, Quaternion.identity) as GameObject;
 			AnimalDeathNotifier animalDeathNotifier = animal.GetComponent<AnimalDeathNotifier>();
 			// Only the normal loop sets the kill organ.

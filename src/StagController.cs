@@ -42,7 +42,7 @@ public class StagController : MonoBehaviour {
 	void InstantiateFleeingAnimals (int animalsCount, string killPostion) {
 		int loopCount = 0;			
 		while(loopCount < animalsCount) {					
-			int index = Random.Range(0, SpawnPoints.Length-1);
+			int index = Random.Range(0, SpawnPoints.Length);
 			GameObject animal = Instantiate(Resources.Load<GameObject>("FleeingStag"), SpawnPoints[index].transform.position, Quaternion.identity) as GameObject;
 			AIBehavior.PatrolState patrolState = animal.GetComponent<AIBehavior.AIBehaviors>().GetState<AIBehavior.PatrolState>();
 			// All stags share the single object tagged Waypoints; a scene without one makes this
@@ -55,7 +55,7 @@ public class StagController : MonoBehaviour {
 	void InstantiateNormalAnimals (int animalsCount, string killPostion) {
 		int loopCount = 0;		
 		while(loopCount < animalsCount) {
-			int index = Random.Range(0, SpawnPoints.Length-1);			
+			int index = Random.Range(0, SpawnPoints.Length);			
 			GameObject animal = Instantiate (Resources.Load<GameObject>("NormalStag"), SpawnPoints[index].transform.position, Quaternion.identity) as GameObject;
 			AnimalDeathNotifier animalDeathNotifier = animal.GetComponent<AnimalDeathNotifier>();
 			// Only the normal loop sets the kill organ.

@@ -181,6 +181,24 @@ public class GameTests : IDisposable {
 		Assert.Equal("02:00", Text("GameModeLabel"));
 		Do("wait 45.2");
 		Assert.Equal("01:15", Text("GameModeLabel"));
+		// Every kind spawns on each point of its species, and the player is placed on each point, the last ones too.
+		var spawners = new (Action<string, int, string> spawn, string normal, string fleeing)[] {
+			(Get<LionController>("LionController").InstantiateAnimals, "NormalLion", "FleeingZebra"),
+			(Get<WolfController>("WolfController").InstantiateAnimals, "NormalWolf", "FleeingZebra"),
+			(Get<BearController>("BearController").InstantiateAnimals, "NormalBear", "FleeingZebra"),
+			(Get<ZebraController>("ZebraController").InstantiateAnimals, "NormalZebra", "FleeingZebra"),
+			(Get<GoatController>("GoatController").InstantiateAnimals, "NormalGoat", "FleeingGoat"),
+			(Get<StagController>("StagController").InstantiateAnimals, "NormalStag", "FleeingStag")
+		};
+		foreach (var spawner in spawners) {
+			foreach (string kind in new[] { spawner.normal, spawner.fleeing }) {
+				AnimalDeathNotifier[] before = Host.Animals();
+				spawner.spawn(kind, 40, "Heart");
+				Assert.Equal(2, Host.Animals().Except(before).Select(animal => animal.transform.position.x).Distinct().Count());
+			}
+		}
+		GameController game = Get<GameController>("GameController");
+		Assert.Equal(2, Enumerable.Range(0, 40).Select(attempt => { game.PrepareLevel(); return Find("Player").transform.position.x; }).Distinct().Count());
 	}
 
 	[Fact]
@@ -218,6 +236,9 @@ public class GameTests : IDisposable {
 		Do("wait 2");
 		Assert.Equal("You ran out of time...!", Text("LevelFailedText"));
 		Assert.Equal(0, Time.timeScale);
+		// The level fails once: no failure keeps starting while the window shows.
+		Do("wait 5");
+		Assert.DoesNotContain(Engine.coroutines, routine => routine.owner is GameController);
 	}
 
 	[Fact]
