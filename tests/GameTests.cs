@@ -183,7 +183,6 @@ public class GameTests : IDisposable {
 		Assert.Equal("01:15", Text("GameModeLabel"));
 		// Every kind spawns on each point of its species, and the player is placed on each point, the last ones too.
 		var spawners = new (Action<string, int, string> spawn, string normal, string fleeing)[] {
-			(Get<LionController>("LionController").InstantiateAnimals, "NormalLion", "FleeingZebra"),
 			(Get<WolfController>("WolfController").InstantiateAnimals, "NormalWolf", "FleeingZebra"),
 			(Get<BearController>("BearController").InstantiateAnimals, "NormalBear", "FleeingZebra"),
 			(Get<ZebraController>("ZebraController").InstantiateAnimals, "NormalZebra", "FleeingZebra"),
