@@ -181,7 +181,7 @@ public class GameTests : IDisposable {
 		Assert.Equal("02:00", Text("GameModeLabel"));
 		Do("wait 45.2");
 		Assert.Equal("01:15", Text("GameModeLabel"));
-		// Every kind spawns on each point of its species, and the player is placed on each point, the last ones too.
+		// Each kind below spawns on each point of its species, and the player is placed on each point, the last ones too.
 		var spawners = new (Action<string, int, string> spawn, string normal, string fleeing)[] {
 			(Get<WolfController>("WolfController").InstantiateAnimals, "NormalWolf", "FleeingZebra"),
 			(Get<BearController>("BearController").InstantiateAnimals, "NormalBear", "FleeingZebra"),
