@@ -123,18 +123,13 @@ public class GameController : MonoBehaviour {
     }
 	
     /* Format the time to minutes and seconds (time in seconds.) */
-    string TimeFormatter(int Time)
+    string TimeFormatter(int time)
     {
-        string FinalTime;
+        int minutes = Mathf.FloorToInt(time / 60f);
+        int seconds = Mathf.FloorToInt(time - minutes * 60);
 
-        float t = Time;
-        int minutes = Mathf.FloorToInt(t / 60f);
-        int seconds = Mathf.FloorToInt(t - minutes * 60);
-
-        // "{00:00}" is argument 0 with format 00, the same as {0:00}; 75 s gives 1 minute and 15
-        // seconds, shown as "01:15".
-        FinalTime = string.Format("{00:00}:{1:00}", minutes, seconds);
-        return FinalTime;
+        // 75 s gives 1 minute and 15 seconds, shown as "01:15".
+        return string.Format("{0:00}:{1:00}", minutes, seconds);
     }
 
     public void EnableGameObject (GameObject value) {
