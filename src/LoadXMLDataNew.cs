@@ -273,7 +273,7 @@ public class LoadXMLDataNew : MonoBehaviour
             float[] _data;
             string[] _tempData;
 
-            _tempData = text.Split(new char[1] { ',' });
+            _tempData = text.Split(',');
             _data = new float[_tempData.Length];
             for (int i = 0; i < _data.Length; i++)
             {
@@ -374,7 +374,6 @@ public class LoadXMLDataNew : MonoBehaviour
     private int ByteToInt(byte value)
     {
         // A byte always fits in an int, so the result is always between 0 and 255.
-        int _data = System.Convert.ToInt32(value);
-        return _data;
+        return value;
     }
 }
